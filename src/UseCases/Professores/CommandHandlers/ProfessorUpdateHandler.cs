@@ -1,0 +1,50 @@
+using Solribex.Cursos.CasosDeUso.Authentication;
+using Solribex.Cursos.CasosDeUso.Utils;
+using Solribex.Cursos.Mensagem;
+using Solribex.Cursos.Mensagem.Professores;
+using Solribex.Cursos.Modelo.AgregadoProfessor;
+using Solribex.Framework.Aplicacao.Messaging;
+
+namespace Solribex.Cursos.CasosDeUso.UseCases.Professores.CommandHandlers;
+
+/// <summary>
+/// Replaces a teacher with the values in the DTO; only the Admin profile may do this.
+/// </summary>
+internal sealed class ProfessorUpdateHandler :
+	CommandHandler<ProfessorCommandUpdate, CommandResult<ProfessorDto>>
+{
+	private readonly IRepositoryProfessor repository;
+	private readonly IAccountService account;
+
+	public ProfessorUpdateHandler(IRepositoryProfessor repository, IAccountService account)
+	{
+		this.repository = repository;
+		this.account = account;
+	}
+
+	public async Task<CommandResult<ProfessorDto>> Handle(
+		ProfessorCommandUpdate command, EventPublisher eventPublisher, CancellationToken cancellationToken)
+	{
+		try
+		{
+			Autorizacao.ValidateUser(account, "Admin");
+
+			// The entity is rebuilt entirely from the DTO, so fields missing from the DTO take
+			// whatever values ToEntity gives them.
+			var entity = Adapters.ProfessorAdapter.ToEntity(command.Dto);
+			await repository.UpdateAsync(entity).ConfigureAwait(false);
+
+			return CommandResult<ProfessorDto>.Ok(Adapters.ProfessorAdapter.ToDto(entity));
+		}
+		catch (UnauthorizedAccessException)
+		{
+			return CommandResult<ProfessorDto>.Fail(ResultCode.UsuarioNaoAutorizado);
+		}
+		catch (Exception)
+		{
+			// A failed update is reported as FalhaDestinoOcupado, with no separate code for an
+			// unknown id.
+			return CommandResult<ProfessorDto>.Fail(ResultCode.FalhaDestinoOcupado);
+		}
+	}
+}
