@@ -17,7 +17,7 @@ internal sealed class AlunoCreateHandler(IRepositoryAluno repository, IAccountSe
     private readonly IRepositoryAluno repository = repository;
     private readonly IAccountService account = account;
 
-    public async override Task<CommandResult<AlunoDto>> Handle(AlunoCommandCreate command, EventPublisher eventPublisher, CancellationToken cancellationToken)
+    public async Task<CommandResult<AlunoDto>> Handle(AlunoCommandCreate command, EventPublisher eventPublisher, CancellationToken cancellationToken)
     {
         try
         {

@@ -16,7 +16,7 @@ internal sealed class AlunoDeleteHandler(IRepositoryAluno repository, IAccountSe
     private readonly IRepositoryAluno repository = repository;
     private readonly IAccountService account = account;
 
-    public async override Task<CommandResult<AlunoDto>> Handle(AlunoCommandDelete command, EventPublisher eventPublisher, CancellationToken cancellationToken)
+    public async Task<CommandResult<AlunoDto>> Handle(AlunoCommandDelete command, EventPublisher eventPublisher, CancellationToken cancellationToken)
     {
         try
         {

@@ -18,7 +18,7 @@ internal sealed class AlunoUpdateHandler(IRepositoryAluno repository, IAccountSe
     private readonly IRepositoryAluno repository = repository;
     private readonly IAccountService account = account;
 
-    public async override Task<CommandResult<AlunoDto>> Handle(AlunoCommandUpdate command, EventPublisher eventPublisher, CancellationToken cancellationToken)
+    public async Task<CommandResult<AlunoDto>> Handle(AlunoCommandUpdate command, EventPublisher eventPublisher, CancellationToken cancellationToken)
     {
         try
         {

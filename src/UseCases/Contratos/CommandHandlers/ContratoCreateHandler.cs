@@ -34,7 +34,7 @@ internal sealed class ContratoCreateHandler :
 			// contract starts with every contracted lesson available; for example, 20 contracted
 			// gives 20 remaining.
 			entity.QtdAulasRestantes = entity.QtdAulasContratadas; // Inicializa com o valor do contrato
-			await repository.AddAsync(entity).NoSync();
+			await repository.AddAsync(entity).ConfigureAwait(false);
 
 			// The DTO is built after the add, so it reflects the initialised remaining-lessons
 			// count.

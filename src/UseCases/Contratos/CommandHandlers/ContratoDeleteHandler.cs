@@ -1,13 +1,9 @@
-using Cursos.Domain.AgregadoContrato;
+using Solribex.Cursos.Modelo.AgregadoContrato;
 using Solribex.Cursos.CasosDeUso.Authentication;
 using Solribex.Cursos.CasosDeUso.Utils;
 using Solribex.Cursos.Mensagem;
 using Solribex.Cursos.Mensagem.Aulas;
 using Solribex.Cursos.Mensagem.Contratos;
-using Solribex.Cursos.Mensagem.Diarios;
-using Solribex.Cursos.Mensagem.Eventos;
-using Solribex.Cursos.Mensagem.Membros;
-using Solribex.Cursos.Mensagem.Turmas;
 using Solribex.Framework.Aplicacao.Messaging;
 
 
@@ -36,7 +32,7 @@ internal class ContratoDeleteHandler : CommandHandler<ContratoCommandDelete, Com
             // Runs before any storage access, so an unauthorized caller never reaches the
             // repository; its UnauthorizedAccessException is caught below.
             Autorizacao.ValidateUser(_account, "Admin");
-            var id  = command.id;
+            var id  = command.Id;
             bool success = await _repository.DeleteAsync(id);
             // A successful delete carries no contract, only the Ok code; a false return from the
             // repository is reported as an unreachable backing service.

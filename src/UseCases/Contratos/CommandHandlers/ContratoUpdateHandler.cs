@@ -1,4 +1,4 @@
-using Cursos.Domain.AgregadoContrato;
+using Solribex.Cursos.Modelo.AgregadoContrato;
 using Solribex.Cursos.CasosDeUso.Adapters;
 using Solribex.Cursos.CasosDeUso.Authentication;
 using Solribex.Cursos.CasosDeUso.Utils;
@@ -32,7 +32,7 @@ internal class ContratoUpdateHandler : CommandHandler<ContratoCommandUpdate, Com
             // Authorization is checked before the dto is converted, so a rejected caller gets
             // UnAuthorized even if the dto would fail to convert.
             Autorizacao.ValidateUser(_account, "Admin");
-            var entity = command.dto.ToEntity();
+            var entity = command.Dto.ToEntity();
             bool sucesso = await _repository.UpdateAsync(entity);
             // The returned dto is rebuilt from the entity that was sent, not read back from
             // storage.
