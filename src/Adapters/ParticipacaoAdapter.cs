@@ -16,7 +16,8 @@ public static class ParticipacaoAdapter
             Id = dto.Id,
             IdAula = dto.IdAula,
             IdContrato = dto.IdContrato,
-            Situacao = dto.Situacao
+            Situacao = dto.Situacao,
+            IdAluno = dto.IdAluno
         };
     }
 
@@ -31,7 +32,8 @@ public static class ParticipacaoAdapter
             Id = entidade.Id,
             IdAula = entidade.IdAula,
             IdContrato = entidade.IdContrato,
-            Situacao = entidade.Situacao
+            Situacao = entidade.Situacao,
+            IdAluno = entidade.IdAluno
         };
     }
 }

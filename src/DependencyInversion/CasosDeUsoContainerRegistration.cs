@@ -49,6 +49,8 @@ public sealed class CasosDeUsoContainerRegistration : ImmutableContainerBuilder
         yield return CreateTransient<AulaGetAllHandler>();
         yield return CreateTransient<ContratoCancelarHandler>();
         yield return CreateTransient<ContratoCreateHandler>();
+        yield return CreateTransient<ContratoUpdateHandler>();
+        yield return CreateTransient<ContratoDeleteHandler>();
         yield return CreateTransient<ContratoGetAllHandler>();
         yield return CreateTransient<ContratoGetByIdHandler>();
         yield return CreateTransient<ContratoGetByProfessorHandler>();
