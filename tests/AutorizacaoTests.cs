@@ -24,7 +24,7 @@ public class AutorizacaoTests
 
         Assert.Equal(ResultCode.Forbidden, (await cenario.Aluno(new AlunoCommandCreate(aluno))).Code);
         Assert.Equal(ResultCode.Forbidden, (await cenario.Aluno(new AlunoCommandUpdate(aluno))).Code);
-        Assert.Equal(ResultCode.Conflict, (await cenario.Aluno(new AlunoCommandDelete(aluno.Id))).Code);
+        Assert.Equal(ResultCode.Forbidden, (await cenario.Aluno(new AlunoCommandDelete(aluno.Id))).Code);
         Assert.Equal(ResultCode.UsuarioNaoAutorizado, (await cenario.Professor(new ProfessorCommandCreate(professor))).Code);
         Assert.Equal(ResultCode.UsuarioNaoAutorizado, (await cenario.Professor(new ProfessorCommandUpdate(professor))).Code);
         Assert.Equal(ResultCode.UsuarioNaoAutorizado, (await cenario.Professor(new ProfessorCommandDelete(professor.Id))).Code);

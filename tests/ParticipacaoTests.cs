@@ -80,13 +80,28 @@ public class ParticipacaoTests
     }
 
     [Fact]
-    public async Task A_failed_lesson_save_leaves_the_contract_credit_as_it_was()
+    public async Task Bookings_sent_with_the_same_copy_of_the_lesson_are_all_kept()
+    {
+        var bruno = await cenario.NovoAluno("Bruno");
+        var carla = await cenario.NovoAluno("Carla");
+        await cenario.NovoContrato(bruno.Id, 1);
+        await cenario.NovoContrato(carla.Id, 1);
+        var aula = await cenario.NovaAula(1);
+
+        await Agendar(aula, bruno);
+        await Agendar(aula, carla);
+
+        Assert.Equal([bruno.Id, carla.Id], await Alunos(aula));
+    }
+
+    [Fact]
+    public async Task Booking_a_lesson_not_stored_is_not_found_and_leaves_the_contract_credit_as_it_was()
     {
         var aluno = await cenario.NovoAluno();
         var contrato = await cenario.NovoContrato(aluno.Id, 1);
         var naoGravada = new AulaDto { Id = 99, IdProfessor = 1, DataHora = DateTime.Today.AddDays(7) };
 
-        Assert.Equal(ResultCode.Database_Error, (await Agendar(naoGravada, aluno)).Code);
+        Assert.Equal(ResultCode.Not_Found, (await Agendar(naoGravada, aluno)).Code);
         Assert.Equal(4, await Restantes(contrato));
     }
 

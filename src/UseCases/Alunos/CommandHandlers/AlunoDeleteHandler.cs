@@ -39,10 +39,12 @@ internal sealed class AlunoDeleteHandler(IRepositoryAluno repository, IAccountSe
 
             return CommandResult<AlunoDto>.Ok(null);
         }
+        catch (UnauthorizedAccessException)
+        {
+            return CommandResult<AlunoDto>.Fail(ResultCode.Forbidden);
+        }
         catch (Exception)
         {
-            // Every exception here, including a failed authorization check, is answered as
-            // Conflict.
             return CommandResult<AlunoDto>.Fail(ResultCode.Conflict);
         }
     }

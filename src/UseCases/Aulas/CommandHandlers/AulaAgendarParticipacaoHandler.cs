@@ -55,16 +55,25 @@ internal sealed class AulaAgendarParticipacaoHandler : CommandHandler<AulaComman
                 return CommandResult<AulaDto>.Fail(ResultCode.No_Class_Available);
             contrato.QtdAulasRestantes--;
 
-            // The lesson is rebuilt from the incoming DTO, not loaded, so it is saved with
-            // whatever state the caller sent.
-            var aula = AulaAdapter.ToEntity(command.AulaDto);
+            // The lesson is loaded from storage, so bookings made since the caller read it are
+            // kept.
+            var aula = await repositoryAula.GetByIDAsync(command.AulaDto.Id).ConfigureAwait(false);
+            if (aula == null)
+                return CommandResult<AulaDto>.Fail(ResultCode.Not_Found);
             aula.AgendarParticipacao(contrato);
 
             // The lesson is saved before the contract. If the lesson save fails, the decremented
-            // credit is never written.
+            // credit is never written; if the contract save fails, the booking is taken back out.
             var sucesso = await repositoryAula.UpdateAsync(aula).ConfigureAwait(false);
             if(sucesso)
+            {
                 sucesso = await repositoryContrato.UpdateAsync(contrato).ConfigureAwait(false);
+                if(!sucesso)
+                {
+                    aula.CancelarParticipacao(aula.Participacoes.Last().Id);
+                    await repositoryAula.UpdateAsync(aula).ConfigureAwait(false);
+                }
+            }
 
             return sucesso ? CommandResult<AulaDto>.Ok(AulaAdapter.ToDto(aula)) :
                     CommandResult<AulaDto>.Fail(ResultCode.Database_Error);

@@ -63,11 +63,18 @@ internal sealed class AulaCancelarParticipacaoHandler : CommandHandler<AulaComma
             contrato.QtdAulasRestantes++;
 
             aula.CancelarParticipacao(participacao.Id);
-            // The lesson is saved first. The contract update runs only if that succeeds, and
-            // either failure reports Database_Error.
+            // The lesson is saved first. The contract update runs only if that succeeds; if it
+            // fails, the booking is put back. Either failure reports Database_Error.
             var sucesso = await repositoryAula.UpdateAsync(aula).ConfigureAwait(false);
             if(sucesso)
+            {
                 sucesso = await repositoryContrato.UpdateAsync(contrato).ConfigureAwait(false);
+                if(!sucesso)
+                {
+                    aula.Participacoes.Add(participacao);
+                    await repositoryAula.UpdateAsync(aula).ConfigureAwait(false);
+                }
+            }
 
             return sucesso ? CommandResult<AulaDto>.Ok(AulaAdapter.ToDto(aula)) :
                     CommandResult<AulaDto>.Fail(ResultCode.Database_Error);

@@ -32,9 +32,10 @@ internal sealed class ProfessorUpdateHandler :
 			// The entity is rebuilt entirely from the DTO, so fields missing from the DTO take
 			// whatever values ToEntity gives them.
 			var entity = Adapters.ProfessorAdapter.ToEntity(command.Dto);
-			await repository.UpdateAsync(entity).ConfigureAwait(false);
+			bool success = await repository.UpdateAsync(entity).ConfigureAwait(false);
 
-			return CommandResult<ProfessorDto>.Ok(Adapters.ProfessorAdapter.ToDto(entity));
+			return success ? CommandResult<ProfessorDto>.Ok(Adapters.ProfessorAdapter.ToDto(entity)) :
+				CommandResult<ProfessorDto>.Fail(ResultCode.IDNaoEncontrado);
 		}
 		catch (UnauthorizedAccessException)
 		{
@@ -42,8 +43,8 @@ internal sealed class ProfessorUpdateHandler :
 		}
 		catch (Exception)
 		{
-			// A failed update is reported as FalhaDestinoOcupado, with no separate code for an
-			// unknown id.
+			// An exception during the update is reported as FalhaDestinoOcupado; an unknown id is
+			// IDNaoEncontrado above.
 			return CommandResult<ProfessorDto>.Fail(ResultCode.FalhaDestinoOcupado);
 		}
 	}
