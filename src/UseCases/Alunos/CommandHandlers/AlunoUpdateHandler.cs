@@ -28,7 +28,7 @@ internal sealed class AlunoUpdateHandler(IRepositoryAluno repository, IAccountSe
             
             Aluno entity = await repository.GetByIDAsync(entityComAlteracoes.Id).ConfigureAwait(false);
 
-            bool sucesso= await repository.UpdateAsync(entityComAlteracoes).ConfigureAwait(false);;
+            bool sucesso= await repository.UpdateAsync(entityComAlteracoes).ConfigureAwait(false);
             // A false answer from UpdateAsync stops the handler before any event is sent.
             if (!sucesso)
                 return CommandResult<AlunoDto>.Fail(ResultCode.BadRequest);

@@ -30,10 +30,9 @@ internal sealed class AulaDeleteHandler : CommandHandler<AulaCommandDelete, Comm
         {
             Autorizacao.ValidateUser(account, "Admin");
 
-            int id = command.Id;
             // Any exception from the delete is reported as Unknown_Error through the general
             // catch.
-            var success = await repository.DeleteAsync(id).ConfigureAwait(false);
+            var success = await repository.DeleteAsync(command.Id).ConfigureAwait(false);
 
             // A false result from the repository is reported as Not_Found. A successful delete
             // returns no lesson payload.

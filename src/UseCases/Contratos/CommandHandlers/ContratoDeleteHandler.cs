@@ -32,8 +32,7 @@ internal class ContratoDeleteHandler : CommandHandler<ContratoCommandDelete, Com
             // Runs before any storage access, so an unauthorized caller never reaches the
             // repository; its UnauthorizedAccessException is caught below.
             Autorizacao.ValidateUser(_account, "Admin");
-            var id  = command.Id;
-            bool success = await _repository.DeleteAsync(id);
+            bool success = await _repository.DeleteAsync(command.Id);
             // A successful delete carries no contract, only the Ok code; a false return from the
             // repository is reported as an unreachable backing service.
             if (success) return CommandResult<ContratoDto>.Ok(default, ResultCode.Ok);

@@ -29,8 +29,7 @@ internal sealed class ProfessorDeleteHandler :
 		{
 			Autorizacao.ValidateUser(account, "Admin");
 
-			var id = command.Id;
-			var success = await repository.DeleteAsync(id).ConfigureAwait(false);
+			var success = await repository.DeleteAsync(command.Id).ConfigureAwait(false);
 
 			// A false result from DeleteAsync is reported as IDNaoEncontrado, and success returns
 			// no DTO.
