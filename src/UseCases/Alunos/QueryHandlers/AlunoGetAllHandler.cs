@@ -32,11 +32,11 @@ internal sealed class AlunoGetAllHandler : QueryHandler<AlunoQueryGetAll, IEnume
         // data.
         Autorizacao.ValidateUser(account);
 
-        var entity = await repository
+        var entities = await repository
         .GetManyAsync()
         .ConfigureAwait(false);
 
         // The projection is lazy: students are mapped to DTOs only when the result is enumerated.
-        return entity.Select(x => AlunoAdapter.ToDto(x));
+        return entities.Select(x => AlunoAdapter.ToDto(x));
     }
 }

@@ -34,11 +34,11 @@ public class AlunoGetManyHandler : QueryHandler<AlunoQueryGetMany, IEnumerable<A
 
         // Top and Skip are forwarded without bounds checks. Handling of zero or negative values
         // rests with the repository.
-        var entity =  await repository
+        var entities = await repository
         .GetManyAsync(query.Top, query.Skip)
         .ConfigureAwait(false);
 
         // The DTOs are built lazily as the caller enumerates the result.
-        return entity.Select(x => AlunoAdapter.ToDto(x));
+        return entities.Select(x => AlunoAdapter.ToDto(x));
     }
 }

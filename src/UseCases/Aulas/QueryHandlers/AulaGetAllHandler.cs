@@ -30,9 +30,9 @@ internal sealed class AulaGetAllHandler : QueryHandler<AulaQueryGetAll, IEnumera
         // The user check runs before any repository call, so a refused caller never reaches the
         // data.
         Autorizacao.ValidateUser(account);
-        var entity =  await repository.GetManyAsync().ConfigureAwait(false);
+        var entities = await repository.GetManyAsync().ConfigureAwait(false);
         // The projection is lazy: lessons are mapped to DTOs only when the caller enumerates the
         // result.
-        return entity.Select(x => AulaAdapter.ToDto(x));
+        return entities.Select(x => AulaAdapter.ToDto(x));
     }
 }

@@ -34,7 +34,7 @@ public class AulaGetByProfessorHandler : QueryHandler<AulaQueryGetByProfessor, I
 
         // The teacher id is passed through as is. No range check happens here, so a zero or
         // negative id goes straight to the repository.
-        var entities =  await repository.GetByProfessorAsync(query.IdProfessor).ConfigureAwait(false);
+        var entities = await repository.GetByProfessorAsync(query.IdProfessor).ConfigureAwait(false);
         // The mapping is deferred until the caller enumerates the result.
         return entities.Select(x => AulaAdapter.ToDto(x));
     }

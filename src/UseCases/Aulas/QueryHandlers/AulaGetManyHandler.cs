@@ -35,11 +35,11 @@ public class AulaGetManyHandler : QueryHandler<AulaQueryGetMany, IEnumerable<Aul
 
         // Top and Skip are forwarded without bounds checks. Their meaning for zero or negative
         // values rests with the repository.
-        var entity =  await repository
+        var entities = await repository
         .GetManyAsync(query.Top, query.Skip)
         .ConfigureAwait(false);
 
         // The DTOs are built lazily as the caller enumerates the result.
-        return entity.Select(x => AulaAdapter.ToDto(x));
+        return entities.Select(x => AulaAdapter.ToDto(x));
     }
 }

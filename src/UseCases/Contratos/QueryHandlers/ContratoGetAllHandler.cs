@@ -27,8 +27,8 @@ internal sealed class ContratoGetAllHandler : QueryHandler<ContratoQueryGetAll, 
 
 		// Zero for both top and skip matches the teacher list-all handler; the repository decides
 		// how an unpaged read behaves.
-		var entity = await repository.GetManyAsync(0, 0).ConfigureAwait(false);
+		var entities = await repository.GetManyAsync(0, 0).ConfigureAwait(false);
 
-		return entity.Select(x => Adapters.ContratoAdapter.ToDto(x));
+		return entities.Select(x => Adapters.ContratoAdapter.ToDto(x));
 	}
 }

@@ -27,8 +27,8 @@ public class ContratoGetManyHandler : QueryHandler<ContratoQueryGetMany, IEnumer
 		ArgumentNullException.ThrowIfNull(query);
 
 		// Paging values go to the repository unchecked.
-		var entity = await repository.GetManyAsync(query.Top, query.Skip).ConfigureAwait(false);
+		var entities = await repository.GetManyAsync(query.Top, query.Skip).ConfigureAwait(false);
 
-		return entity.Select(x => Adapters.ContratoAdapter.ToDto(x));
+		return entities.Select(x => Adapters.ContratoAdapter.ToDto(x));
 	}
 }

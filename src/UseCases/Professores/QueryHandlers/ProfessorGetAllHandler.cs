@@ -28,8 +28,8 @@ internal sealed class ProfessorGetAllHandler : QueryHandler<ProfessorQueryGetAll
 
 		// Top and skip are both passed as zero, the same values the contract list-all handler uses
 		// for an unpaged read.
-		var entity = await repository.GetManyAsync(0, 0).ConfigureAwait(false);
+		var entities = await repository.GetManyAsync(0, 0).ConfigureAwait(false);
 
-		return entity.Select(x => Adapters.ProfessorAdapter.ToDto(x));
+		return entities.Select(x => Adapters.ProfessorAdapter.ToDto(x));
 	}
 }

@@ -28,8 +28,8 @@ public class ProfessorGetManyHandler :
 		ArgumentNullException.ThrowIfNull(query);
 
 		// Top and Skip go to the repository unchanged; no range check happens here.
-		var entity = await repository.GetManyAsync(query.Top, query.Skip).ConfigureAwait(false);
+		var entities = await repository.GetManyAsync(query.Top, query.Skip).ConfigureAwait(false);
 
-		return entity.Select(x => Adapters.ProfessorAdapter.ToDto(x));
+		return entities.Select(x => Adapters.ProfessorAdapter.ToDto(x));
 	}
 }
